@@ -1,0 +1,47 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Prirelin.EldaRo
+{
+    /// <summary>
+    /// 基本窗口重写Form，处理界面的透明.
+    /// </summary>
+    public class BaseFrom : Form
+    {
+        //鼠标的或者窗口的坐标
+        private Point m_MousePoint, m_LastPoint;
+        /// <summary>
+        /// 构造函数，启用透明背景色
+        /// </summary>
+        public BaseFrom()
+        {
+            this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            this.m_LastPoint = base.Location;
+            this.m_MousePoint = base.PointToScreen(e.Location);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            Point point3;
+            base.OnMouseMove(e);
+            if (e.Button == MouseButtons.Left)
+            {
+                // Screen coordinates are used because client coordinates shift as the form moves.
+                // Example: pressed at (500,300) with the form at (100,100), the mouse now at
+                // (520,310) moves the form to (120,110).
+                point3 = base.PointToScreen(e.Location);
+                point3.X -= this.m_MousePoint.X;
+                point3.Y -= this.m_MousePoint.Y;
+                point3.X += this.m_LastPoint.X;
+                point3.Y += this.m_LastPoint.Y;
+                base.Location = point3;
+
+            }
+        }
+    }
+}
