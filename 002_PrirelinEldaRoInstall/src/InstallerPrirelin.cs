@@ -78,6 +78,7 @@ namespace Prirelin.EldaRo.Install
 			try
 			{
 				RegActiveControl();
+				StartAction();
 				base.OnAfterInstall(savedState);
 			}
 			catch
