@@ -432,7 +432,7 @@ namespace Prirelin.EldaRo.DBService
                 uname = NetworkUtil.EncryptDES(uname, "CHANGEME");
                 localcode = NetworkUtil.EncryptDES(localcode, "CHANGEME");
                 string[] idata = new string[] { sn, localcode, uname, upwd};
-                PrirelinUpdateWS.CUpdateService webs = new PrirelinUpdateWS.CUpdateService();
+                Prirelin.EldaRo.Controls.PrirelinUpdateWS.CUpdateService webs = new Prirelin.EldaRo.Controls.PrirelinUpdateWS.CUpdateService();
                 string[][] data = webs.GetBooks(idata, querys);
                 if (data!=null && data.Length>0)
                 {
