@@ -22,7 +22,8 @@ namespace Prirelin.EldaRo.Tests.Data
         protected DataFixture()
         {
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prirelin.db"));
-            TempPath = Path.Combine(Path.GetTempPath(), "prirelin-test-" + Guid.NewGuid().ToString("N"));
+            // built as the main window builds it, with a backslash
+            TempPath = Path.Combine(Path.GetTempPath(), "prirelin-test-" + Guid.NewGuid().ToString("N")) + "\\wdmhxlxy";
             Directory.CreateDirectory(TempPath);
         }
 

@@ -61,7 +61,7 @@ namespace Prirelin.EldaRo.Tests.Data
             Assert.True(TeachService.GetCourseFile(remote, TempPath, Amy));
             Assert.False(remote.IsLocal);
 
-            Courseware outside = new Courseware { CID = "../outside", Extension = ".doc" };
+            Courseware outside = new Courseware { CID = "..\\..\\outside", Extension = ".doc" };
             Assert.False(TeachService.GetCourseFile(outside, TempPath, Amy));
             Assert.Null(outside.FilePath);
         }

@@ -186,7 +186,7 @@ namespace Prirelin.EldaRo.DBService
                  IDbCommand cmd = null;
                 try
                 {
-                    cmd = dbhelper.CreateCommand(cnn, "ATTACH '" + filename.Replace("'", "''") + "' as " + course + " KEY '" + key + "'");
+                    cmd = dbhelper.CreateCommand(cnn, "ATTACH '" + filename.Replace('\\', Path.DirectorySeparatorChar).Replace("'", "''") + "' as " + course + " KEY '" + key + "'");
                     cmd.ExecuteNonQuery();
                 }
                 catch (Exception ex)
@@ -1005,12 +1005,12 @@ namespace Prirelin.EldaRo.DBService
         {
             try
             {
-                string baseFull = Path.GetFullPath(basePath + "\\");
+                string baseFull = Path.GetFullPath((basePath + "\\").Replace('\\', Path.DirectorySeparatorChar));
                 if (!baseFull.EndsWith("\\") && !baseFull.EndsWith("/"))
                 {
                     baseFull += Path.DirectorySeparatorChar;
                 }
-                string full = Path.GetFullPath(path);
+                string full = Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar));
                 return full.Length > baseFull.Length && full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
             }
             catch (Exception ex)
