@@ -100,7 +100,7 @@ namespace Prirelin.EldaRo
             ULR = Util();
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("http\\shell\\open\\command\\");
             string str = key.GetValue("").ToString();
-            System.Diagnostics.Process.Start(str.Replace("\"", "").Substring(0, str.ToLower().LastIndexOf(".exe") + 4), "http://203.0.113.10:789/ZJTLogin.aspx" + ULR);
+            System.Diagnostics.Process.Start(str.Replace("\"", "").Substring(0, str.ToLower().LastIndexOf(".exe") + 4), Properties.Settings.Default.AppServer + "/ZJTLogin.aspx" + ULR);
         }
 
         private void pbSynchronous_MouseMove(object sender, MouseEventArgs e)

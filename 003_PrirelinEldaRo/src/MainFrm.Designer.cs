@@ -83,7 +83,7 @@ namespace Prirelin.EldaRo
                 logger.Error("--tmp--", ex);
                 return;
             }
-            UserHabit uhabit = SysService.GetUserHabit(UserHabit.HabitType.DocTools, Program.CurUser.UserName);
+            UserHabit uhabit = SysService.GetUserHabit(UserHabit.HabitType.MediaPath, Program.CurUser.UserName);
             if (uhabit != null && !string.IsNullOrEmpty(uhabit.HValue)) { Program.MediaPath = uhabit.HValue; }
             #endregion
 
@@ -163,7 +163,7 @@ namespace Prirelin.EldaRo
             else if (isInit) //第一次登录--下载
             {
                 ContentResFrm frmCpre = new ContentResFrm();
-                frmCpre.ShowDialog(this);
+                if (frmCpre.ShowDialog(this) == DialogResult.OK) { dock_res.RefreshSourceTree(); }
             }
             #endregion
 
@@ -290,7 +290,7 @@ namespace Prirelin.EldaRo
             }
             else {
                 ContentResFrm frmCpre = new ContentResFrm();
-                frmCpre.ShowDialog(this);
+                if (frmCpre.ShowDialog(this) == DialogResult.OK) { dock_res.RefreshSourceTree(); }
             }
         }
 

@@ -9,7 +9,6 @@ using Prirelin.EldaRo.Controls;
 using System.Threading;
 using System.Resources;
 using Prirelin.EldaRo.Util;
-using Prirelin.EldaRo.Resource;
 using Prirelin.EldaRo.DBService;
 
 namespace Prirelin.EldaRo

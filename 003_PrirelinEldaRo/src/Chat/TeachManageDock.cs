@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Prirelin.EldaRo.IMChannl;
-using Prirelin.EldaRo.NetWork.Model;
 using Microsoft.Win32;
 using System.Web;
 

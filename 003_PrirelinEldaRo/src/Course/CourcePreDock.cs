@@ -47,7 +47,7 @@ namespace Prirelin.EldaRo.Course
         {
             try
             {
-                _TCourseList = TeachService.GetTeachCourseList(Program.CurUser.UserName);
+                _TCourseList = (List<TeachCourse>)TeachService.GetTeachCourseList(Program.CurUser.UserName);
                 GenerateCourseList(_TCourseList);
             }
             catch (System.Exception ex)
@@ -383,7 +383,7 @@ namespace Prirelin.EldaRo.Course
                         // The course list is fetched again so it matches the server after the
                         // delete.
                         _TCourseList.Clear();
-                        _TCourseList = TeachService.GetTeachCourseList(Program.CurUser.UserName);
+                        _TCourseList = (List<TeachCourse>)TeachService.GetTeachCourseList(Program.CurUser.UserName);
                         tv.Nodes.Remove(node);
                     }
                 }
@@ -482,7 +482,7 @@ namespace Prirelin.EldaRo.Course
                 path = p.TrimEnd('\\');
                 File.Copy(course.FilePath, path.Trim());
 
-                UpLoadLib.serverPath = "http://203.0.113.10:789/Default.aspx";
+                UpLoadLib.serverPath = Properties.Settings.Default.AppServer + "/Default.aspx";
 
                 if (string.IsNullOrEmpty(path.Trim()))
                 {

@@ -200,7 +200,7 @@ namespace Prirelin.EldaRo.Course
 
             //如果是资源，则显示文件列表
             _CurCourse = (Courseware)e.CurObject;
-            _CFiles = TeachService.GetCourseRelFiles(_CurCourse.CID, Program.CurUser.UserName);
+            _CFiles = (List<CoursewareFile>)TeachService.GetCourseRelFiles(_CurCourse.CID, Program.CurUser.UserName);
             _FilePath = _CurCourse.FilePath;
             _FileExt = _CurCourse.Extension;
             _FileName = _CurCourse.CName;

@@ -22,5 +22,23 @@ namespace Prirelin.EldaRo.Properties {
                 return ((string)(this["BriveNor_103_41_52_21_UInfoService"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:7737")]
+        public string WebSite {
+            get {
+                return ((string)(this["WebSite"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:7737")]
+        public string AppServer {
+            get {
+                return ((string)(this["AppServer"]));
+            }
+        }
     }
 }
