@@ -24,13 +24,15 @@ namespace Prirelin.EldaRo
         }
 
         /// <summary>
-        /// 显示到所在线程结束（MainFrm 启动完成后中止该线程），结束时关闭窗口
+        /// 在所在线程上显示，直到该线程结束（MainFrm 启动完成后中止该线程），结束时关闭窗口。
+        /// 只运行本线程的消息循环，不禁用其他窗口
         /// </summary>
         public new DialogResult ShowDialog()
         {
             try
             {
-                return base.ShowDialog();
+                Application.Run(this);
+                return this.DialogResult;
             }
             finally
             {

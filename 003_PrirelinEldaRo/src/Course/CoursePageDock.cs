@@ -264,6 +264,7 @@ namespace Prirelin.EldaRo.Course
         private void OpenCurDocument()
         {
             this.OpenOfficeDoc();
+            this.pnl_toolbar.Visible = true;
             this.Text = "备课 - " + this._FileName;
             this.ToolTipText = this._FileName;
         }
