@@ -64,6 +64,7 @@ namespace Prirelin.EldaRo.Download
         }
 
         private string _PageUrl;
+        private Uri _Url;
         private int _ZoomPercent = 100;
 
         public event PageEvent BrowserPageEvent;
@@ -86,6 +87,25 @@ namespace Prirelin.EldaRo.Download
         {
             get { return _PageUrl; }
             set { _PageUrl = value; }
+        }
+
+        /// <summary>
+        /// 当前页面地址：保存设置的地址，不依赖浏览器引擎是否已打开该页面
+        /// </summary>
+        public new Uri Url
+        {
+            get { return _Url; }
+            set
+            {
+                _Url = value;
+                try
+                {
+                    base.Url = value;
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         public int ZoomPercent
