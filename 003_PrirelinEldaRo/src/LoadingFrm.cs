@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -32,12 +33,16 @@ namespace Prirelin.EldaRo
             try
             {
                 Application.Run(this);
-                return this.DialogResult;
+            }
+            catch (Exception)
+            {
+                // 等待窗口出错不影响程序启动
             }
             finally
             {
                 this.Dispose();
             }
+            return this.DialogResult;
         }
     }
 }

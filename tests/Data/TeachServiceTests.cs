@@ -25,17 +25,17 @@ namespace Prirelin.EldaRo.Tests.Data
             var contents = TeachService.GetAllContents(Amy);
             Assert.Contains(contents, c => c.BCID == 1002 && c.ParentID == 1001 && c.BCName == "1 天地人");
             Assert.Equal(6, contents.Count);
-            Assert.Equal(6, TeachService.GetAllCourse(Amy).Count);
+            Assert.Equal(7, TeachService.GetAllCourse(Amy).Count);
             var courses = TeachService.GetCourses(Amy, "101");
-            Assert.Equal(4, courses.Count);
+            Assert.Equal(5, courses.Count);
             Assert.Contains(courses, c => c.CID == "c1011" && c.BCID == 1002 && c.Extension == ".doc");
-            Assert.Single(TeachService.GetCourseRelFiles("c1013", Amy));
+            Assert.Single(TeachService.GetCourseRelFiles("c1015", Amy));
             Assert.False(TeachService.CheckInitBook(Amy));
             Assert.Empty(Directory.GetFiles(TempPath));
 
             // attaching again replaces the book's rows rather than adding to them
             Assert.True(AttachBook(Amy, AmyPwd, AmySN, 101, TempPath));
-            Assert.Equal(4, TeachService.GetCourses(Amy, "101").Count);
+            Assert.Equal(5, TeachService.GetCourses(Amy, "101").Count);
         }
 
         [Fact]
@@ -57,7 +57,7 @@ namespace Prirelin.EldaRo.Tests.Data
             Assert.StartsWith("《天地人》教学设计", File.ReadAllText(c.FilePath));
             Assert.True(new FileInfo(TempPath + "/c1011.doc").Exists);
 
-            Courseware remote = TeachService.GetCourses(Amy, "101").First(x => x.CID == "c1013");
+            Courseware remote = TeachService.GetCourses(Amy, "101").First(x => x.CID == "c1012");
             Assert.True(TeachService.GetCourseFile(remote, TempPath, Amy));
             Assert.False(remote.IsLocal);
 

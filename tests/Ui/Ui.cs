@@ -17,6 +17,7 @@ namespace Prirelin.EldaRo.Tests.Ui
         private static Control _Host;
         private static readonly HashSet<Form> _Seen = new HashSet<Form>();
         private static readonly Dictionary<Type, Action<Form>> _Handlers = new Dictionary<Type, Action<Form>>();
+        private static readonly Dictionary<string, Action<Form>> _Named = new Dictionary<string, Action<Form>>();
         public static readonly List<string> Messages = new List<string>();
 
         /// <summary>
@@ -49,6 +50,7 @@ namespace Prirelin.EldaRo.Tests.Ui
             {
                 Messages.Clear();
                 _Handlers.Clear();
+                _Named.Clear();
                 Agree = text => true;
                 try { body(); }
                 catch (Exception ex) { error = ex; }
@@ -63,6 +65,14 @@ namespace Prirelin.EldaRo.Tests.Ui
         public static void OnDialog<T>(Action<T> handle) where T : Form
         {
             _Handlers[typeof(T)] = f => handle((T)f);
+        }
+
+        /// <summary>
+        /// The next modal dialog whose type has this name (a framework's own) is handed to handle.
+        /// </summary>
+        public static void OnDialogNamed(string typeName, Action<Form> handle)
+        {
+            _Named[typeName] = handle;
         }
 
         /// <summary>
@@ -111,6 +121,16 @@ namespace Prirelin.EldaRo.Tests.Ui
             throw new MissingFieldException(o.GetType().Name, name);
         }
 
+        public static void Set(object o, string name, object value)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) { f.SetValue(o, value); return; }
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
         public static void Invoke(object o, string method, params object[] args)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -147,6 +167,13 @@ namespace Prirelin.EldaRo.Tests.Ui
                     _Seen.Add(f);
                     Action<Form> handle = _Handlers[f.GetType()];
                     _Handlers.Remove(f.GetType());
+                    f.BeginInvoke((MethodInvoker)delegate { handle(f); });
+                }
+                else if (_Named.ContainsKey(f.GetType().Name))
+                {
+                    _Seen.Add(f);
+                    Action<Form> handle = _Named[f.GetType().Name];
+                    _Named.Remove(f.GetType().Name);
                     f.BeginInvoke((MethodInvoker)delegate { handle(f); });
                 }
             }
