@@ -613,6 +613,8 @@ namespace Prirelin.EldaRo
         {
             string[] msg = null;
             List<Books> list = SysService.GetSysBaseData(Program.LocalCode, Program.CurUser.SN, Program.CurUser.UserName, Program.CurUser.UserPwd, Program.TempPath, out msg);
+            // 提示框在窗口线程中显示（Mono 的窗口系统不支持在后台线程中显示对话框）；窗口已关闭则不再提示
+            try { this.Invoke((MethodInvoker)delegate {
             if (msg != null && msg.Length > 1 && msg[0] != "1")
             {
                 MessageBox.Show(msg[1], "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -643,6 +645,7 @@ namespace Prirelin.EldaRo
                 }
                 #endregion
             }
+            }); } catch (InvalidOperationException) { }
         }
         #endregion
 
