@@ -21,7 +21,28 @@ namespace Prirelin.StubBrowser
                 Console.WriteLine("registered " + exe);
                 return;
             }
-            File.AppendAllText(Path.Combine(Path.GetDirectoryName(exe), "browser.log"), string.Join(" ", args) + Environment.NewLine);
+            // several browsers may be started at once: each appends its line under a file lock
+            byte[] line = System.Text.Encoding.UTF8.GetBytes(string.Join(" ", args) + Environment.NewLine);
+            using (FileStream log = new FileStream(Path.Combine(Path.GetDirectoryName(exe), "browser.log"), FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))
+            {
+                for (int tries = 0; ; tries++)
+                {
+                    try
+                    {
+                        log.Lock(0, 1);
+                        break;
+                    }
+                    catch (IOException)
+                    {
+                        if (tries == 500) throw;
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+                log.Seek(0, SeekOrigin.End);
+                log.Write(line, 0, line.Length);
+                log.Flush();
+                log.Unlock(0, 1);
+            }
         }
     }
 }
