@@ -19,6 +19,7 @@ namespace Prirelin.EldaRo.Tests.Ui
         private static readonly Dictionary<Type, Action<Form>> _Handlers = new Dictionary<Type, Action<Form>>();
         private static readonly Dictionary<string, Action<Form>> _Named = new Dictionary<string, Action<Form>>();
         public static readonly List<string> Messages = new List<string>();
+        private static Exception _HandlerError;
 
         /// <summary>
         /// The answer to a message box with Yes/No or OK/Cancel buttons, by its text.
@@ -51,10 +52,13 @@ namespace Prirelin.EldaRo.Tests.Ui
                 Messages.Clear();
                 _Handlers.Clear();
                 _Named.Clear();
+                _HandlerError = null;
                 Agree = text => true;
                 try { body(); }
                 catch (Exception ex) { error = ex; }
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                error = error ?? _HandlerError;
+                foreach (Form f in Application.OpenForms.Cast<Form>().Concat(_Seen).ToList()) f.Dispose();
+                _Seen.Clear();
             });
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -151,6 +155,11 @@ namespace Prirelin.EldaRo.Tests.Ui
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Visible || _Seen.Contains(f)) continue;
+                if (f.GetType().Name != "MessageBoxForm" && !_Handlers.ContainsKey(f.GetType()) && !_Named.ContainsKey(f.GetType().Name))
+                {
+                    _Seen.Add(f);
+                    continue;
+                }
                 if (f.GetType().Name == "MessageBoxForm")
                 {
                     _Seen.Add(f);
@@ -167,15 +176,28 @@ namespace Prirelin.EldaRo.Tests.Ui
                     _Seen.Add(f);
                     Action<Form> handle = _Handlers[f.GetType()];
                     _Handlers.Remove(f.GetType());
-                    f.BeginInvoke((MethodInvoker)delegate { handle(f); });
+                    f.BeginInvoke((MethodInvoker)delegate { Handle(f, handle); });
                 }
                 else if (_Named.ContainsKey(f.GetType().Name))
                 {
                     _Seen.Add(f);
                     Action<Form> handle = _Named[f.GetType().Name];
                     _Named.Remove(f.GetType().Name);
-                    f.BeginInvoke((MethodInvoker)delegate { handle(f); });
+                    f.BeginInvoke((MethodInvoker)delegate { Handle(f, handle); });
                 }
+            }
+        }
+
+        private static void Handle(Form f, Action<Form> handle)
+        {
+            try
+            {
+                handle(f);
+            }
+            catch (Exception ex)
+            {
+                _HandlerError = _HandlerError ?? ex;
+                f.Close();
             }
         }
     }

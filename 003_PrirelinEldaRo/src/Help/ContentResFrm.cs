@@ -78,9 +78,12 @@ namespace Prirelin.EldaRo.Help
                 MessageBox.Show("请选择要下载的教学资源", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            if (new DownloadBookFrm((Books)lv_books.SelectedItems[0].Tag).ShowDialog(this) == DialogResult.OK)
+            using (DownloadBookFrm frm = new DownloadBookFrm((Books)lv_books.SelectedItems[0].Tag))
             {
-                this.DialogResult = DialogResult.OK;
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.DialogResult = DialogResult.OK;
+                }
             }
         }
 
