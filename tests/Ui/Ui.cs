@@ -125,16 +125,6 @@ namespace Prirelin.EldaRo.Tests.Ui
             throw new MissingFieldException(o.GetType().Name, name);
         }
 
-        public static void Set(object o, string name, object value)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) { f.SetValue(o, value); return; }
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
         public static void Invoke(object o, string method, params object[] args)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
