@@ -60,9 +60,8 @@ namespace Prirelin.EldaRo.DataBase
 
         public int ExecuteNonQuery(IDbTransaction tran, string sql, params object[] values)
         {
-            using (IDbCommand cmd = CreateCommand(tran.Connection, sql, values))
+            using (IDbCommand cmd = CreateCommand(tran, sql, values))
             {
-                cmd.Transaction = tran;
                 return cmd.ExecuteNonQuery();
             }
         }
@@ -85,11 +84,17 @@ namespace Prirelin.EldaRo.DataBase
 
         public object ExecuteScalar(IDbTransaction tran, string sql, params object[] values)
         {
-            using (IDbCommand cmd = CreateCommand(tran.Connection, sql, values))
+            using (IDbCommand cmd = CreateCommand(tran, sql, values))
             {
-                cmd.Transaction = tran;
                 return cmd.ExecuteScalar();
             }
+        }
+
+        private IDbCommand CreateCommand(IDbTransaction tran, string sql, object[] values)
+        {
+            IDbCommand cmd = CreateCommand(tran.Connection, sql, values);
+            cmd.Transaction = tran;
+            return cmd;
         }
 
         public IDataReader ExecuteReader(IDbConnection conn, string sql, params object[] values)
