@@ -81,9 +81,7 @@ namespace Prirelin.EldaRo.Tests.Ui
         {
             Ui.Run(delegate
             {
-                Session.Begin();
-                Session.SignIn("amy", "amy123");
-                Assert.True(DataFixture.AttachBook("amy", Session.User.UserPwd, Session.User.SN, 101, Session.TempPath));
+                MainWindow.SignInWithBooks("amy", "amy123", 101);
                 string folder = Path.Combine(Session.TempPath, "media");
                 Directory.CreateDirectory(folder);
                 DownloadFileFrm f = new DownloadFileFrm();

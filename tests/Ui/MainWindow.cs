@@ -12,13 +12,21 @@ namespace Prirelin.EldaRo.Tests.Ui
     {
         public static MainFrm Start(string user, string pwd, params int[] books)
         {
+            SignInWithBooks(user, pwd, books);
+            return Show();
+        }
+
+        /// <summary>
+        /// A fresh session, signed in, with these books downloaded before the main window opens.
+        /// </summary>
+        public static void SignInWithBooks(string user, string pwd, params int[] books)
+        {
             Session.Begin();
             Session.SignIn(user, pwd);
             foreach (int b in books)
             {
                 Assert.True(DataFixture.AttachBook(user, Session.User.UserPwd, Session.User.SN, b, Session.TempPath));
             }
-            return Show();
         }
 
         /// <summary>

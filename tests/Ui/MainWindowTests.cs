@@ -84,9 +84,7 @@ namespace Prirelin.EldaRo.Tests.Ui
         {
             Ui.Run(delegate
             {
-                Session.Begin();
-                Session.SignIn("amy", "amy123");
-                Assert.True(DataFixture.AttachBook("amy", Session.User.UserPwd, Session.User.SN, 101, Session.TempPath));
+                MainWindow.SignInWithBooks("amy", "amy123", 101);
                 IDbHelper db = DbFactory.CreateHelper();
                 db.ExecuteNonQuery(db.CreateCommand(db.GetConnection(), "UPDATE Prirelin_Books SET CVersion=1"));
                 MainFrm main = MainWindow.Show();
@@ -189,9 +187,7 @@ namespace Prirelin.EldaRo.Tests.Ui
             Ui.Run(delegate
             {
                 // a lesson saved in an earlier session
-                Session.Begin();
-                Session.SignIn("amy", "amy123");
-                Assert.True(DataFixture.AttachBook("amy", Session.User.UserPwd, Session.User.SN, 101, Session.TempPath));
+                MainWindow.SignInWithBooks("amy", "amy123", 101);
                 TeachCourse tc = TeachService.AddNewCourse("教案：天地人", ".doc", "amy", Session.TempPath + "\\c1011.doc");
                 string file = Session.Get<string>("_DocDataPath") + "\\" + tc.CCode + ".doc";
                 Directory.CreateDirectory(Session.Get<string>("_DocDataPath"));
