@@ -80,7 +80,7 @@ namespace Prirelin.EldaRo
         public void SearchFile()
         {
             if (!FocusDocument()) return;
-            SendKeys.Send("^{f}");
+            SendKeys.Send("^f");
         }
 
         /// <summary>

@@ -313,6 +313,24 @@ namespace Prirelin.EldaRo.Tests.Ui
         }
 
         [Fact]
+        public void FindIsSentToTheLessonAndTheResourceDocument()
+        {
+            Ui.Run(delegate
+            {
+                MainFrm main = MainWindow.Start("amy", "amy123", 101);
+                CoursePageDock course = MakeLesson(main, "c_c1011", "tooli_addcourse_w");
+                MainWindow.Tool(main, "tooli_search");
+                CourseDocDock doc = MainWindow.Pane<CourseDocDock>(main, "dock_doc");
+                doc.Activate();
+                MainWindow.Tool(main, "tooli_search");
+                Ui.Pump(300);
+                Assert.False(main.IsDisposed);
+                Assert.Same(doc, MainWindow.Pane<DockPanel>(main, "maindock_pnl").ActiveDocument);
+                Assert.NotNull(Viewer(course).ActiveDocument);
+            });
+        }
+
+        [Fact]
         public void DownloadQueueFetchesMediaAndHoldsCloseWhileBusy()
         {
             Ui.Run(delegate
