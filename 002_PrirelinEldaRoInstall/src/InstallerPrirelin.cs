@@ -58,7 +58,7 @@ namespace Prirelin.EldaRo.Install
 				{
 					System.Diagnostics.Process proc=new System.Diagnostics.Process();
 					// The executable is looked for beside this assembly.
-					proc.StartInfo.FileName= strPath + "\\PrirelinZenmevex.exe";
+					proc.StartInfo.FileName= Path.Combine(strPath, "PrirelinZenmevex.exe");
 
 					proc.Start();
 
