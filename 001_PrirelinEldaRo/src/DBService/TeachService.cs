@@ -114,7 +114,15 @@ namespace Prirelin.EldaRo.DBService
                 {
                     int start = filename.IndexOf("up_temp.") + "up_temp.".Length;
                     String bookID = filename.Substring(start, filename.IndexOf(".zip") - start);
-                    AttachBookData(filename, temp_path,bookID,username);
+                    try
+                    {
+                        AttachBookData(filename, temp_path,bookID,username);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed attach is logged, and the remaining update files are still processed.
+                        logger.Debug(ex.Message);
+                    }
                 }
             }
             catch (Exception ex)
@@ -263,7 +271,7 @@ namespace Prirelin.EldaRo.DBService
             try
             {
                 IDbConnection conn = idb.GetConnection();
-                IDataReader reader = idb.ExecuteReader(conn, "SELECT * FROM  Prirelin_Books WHERE UserName=@UserName", username);
+                using (IDataReader reader = idb.ExecuteReader(conn, "SELECT * FROM  Prirelin_Books WHERE UserName=@UserName", username))
                 while (reader.Read())
                 {
                     Books b = new Books();
@@ -272,7 +280,6 @@ namespace Prirelin.EldaRo.DBService
                     b.PublicType = ReaderUtil.GetInt(reader, "PublicType");
                     booklist.Add(b);
                 }
-                reader.Close();
             }
             catch
             {
@@ -567,9 +574,10 @@ namespace Prirelin.EldaRo.DBService
                     reader.Close();
                     if (data != null&&data.Length>0)
                     {
-                        FileStream fs = new FileStream(fpath, FileMode.Create, FileAccess.Write);
-                        fs.Write(data, 0, data.Length);
-                        fs.Close();
+                        using (FileStream fs = new FileStream(fpath, FileMode.Create, FileAccess.Write))
+                        {
+                            fs.Write(data, 0, data.Length);
+                        }
                     }
                     bl = true;
                 }

@@ -25,11 +25,6 @@ namespace Prirelin.EldaRo.Util
         {
             container.Add(this);
             this.InitializeComponent();
-            this.bgworker = new BackgroundWorker();
-            this.bgworker.WorkerReportsProgress = false;
-            this.bgworker.WorkerSupportsCancellation = true;
-            this.bgworker.DoWork += new DoWorkEventHandler(this.BackgroundWorker_DoWork);
-            this.bgworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.BackgroundWorker_RunWorkerCompleted);
         }
 
         private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -53,6 +48,7 @@ namespace Prirelin.EldaRo.Util
                 }
                 else
                 {
+                    response.Close();
                     e.Result = false;
                 }
             }
@@ -99,6 +95,11 @@ namespace Prirelin.EldaRo.Util
         private void InitializeComponent()
         {
             this.components = new Container();
+            this.bgworker = new BackgroundWorker();
+            this.bgworker.WorkerReportsProgress = false;
+            this.bgworker.WorkerSupportsCancellation = true;
+            this.bgworker.DoWork += new DoWorkEventHandler(this.BackgroundWorker_DoWork);
+            this.bgworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.BackgroundWorker_RunWorkerCompleted);
         }
 
         protected virtual void OnConnected(EventArgs e)
