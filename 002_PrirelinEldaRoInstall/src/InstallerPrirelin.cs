@@ -38,6 +38,7 @@ namespace Prirelin.EldaRo.Install
 				// Start does not wait for regsvr32 to exit. A copy or launch error is caught below
 				// and does not stop the install.
 				proc.Start();
+				proc.Dispose();
 			}
 			catch
 			{
@@ -61,6 +62,7 @@ namespace Prirelin.EldaRo.Install
 					proc.StartInfo.FileName= Path.Combine(strPath, "PrirelinZenmevex.exe");
 
 					proc.Start();
+					proc.Dispose();
 
 				}
 				
