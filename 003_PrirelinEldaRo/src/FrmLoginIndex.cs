@@ -65,6 +65,7 @@ namespace Prirelin.EldaRo
             catch (Exception ex)
             {
                 logger.Error(ex.Message);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         public string Util()
@@ -73,7 +74,7 @@ namespace Prirelin.EldaRo
             string password = Program.CurUser.UserPwd;
 
             string where = NetworkUtil.EncryptDES("zjt", "CHANGEME");
-            string strurl = "?UserName=" + username + "&Password=" + password + "&where=" + where;
+            string strurl = "?UserName=" + HttpUtility.UrlEncode(username) + "&Password=" + HttpUtility.UrlEncode(password) + "&where=" + HttpUtility.UrlEncode(where);
             return strurl;
         }
 
@@ -81,8 +82,9 @@ namespace Prirelin.EldaRo
             {
                 ULR = Util();
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("http\\shell\\open\\command\\");
-                string str = key.GetValue("").ToString();
-                System.Diagnostics.Process.Start(str.Replace("\"", "").Substring(0, str.ToLower().LastIndexOf(".exe") + 4), "http://portal.example/ZJTLogin.aspx" + ULR);
+                string str = key.GetValue("").ToString().Replace("\"", "");
+                key.Close();
+                System.Diagnostics.Process.Start(str.Substring(0, str.ToLower().LastIndexOf(".exe") + 4), "http://portal.example/ZJTLogin.aspx" + ULR);
             }
 
         private void pbSchool_Click(object sender, EventArgs e)
@@ -91,16 +93,18 @@ namespace Prirelin.EldaRo
              ULR = Util();
              ULR += "&Ation=jxhl";
              Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("http\\shell\\open\\command\\");
-             string str = key.GetValue("").ToString();
-             System.Diagnostics.Process.Start(str.Replace("\"", "").Substring(0, str.ToLower().LastIndexOf(".exe") + 4), "http://portal.example/ZJTLogin.aspx" + ULR);
+             string str = key.GetValue("").ToString().Replace("\"", "");
+             key.Close();
+             System.Diagnostics.Process.Start(str.Substring(0, str.ToLower().LastIndexOf(".exe") + 4), "http://portal.example/ZJTLogin.aspx" + ULR);
          }
 
         private void pbTeachingPlan_Click(object sender, EventArgs e)
         {
             ULR = Util();
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey("http\\shell\\open\\command\\");
-            string str = key.GetValue("").ToString();
-            System.Diagnostics.Process.Start(str.Replace("\"", "").Substring(0, str.ToLower().LastIndexOf(".exe") + 4), Properties.Settings.Default.AppServer + "/ZJTLogin.aspx" + ULR);
+            string str = key.GetValue("").ToString().Replace("\"", "");
+            key.Close();
+            System.Diagnostics.Process.Start(str.Substring(0, str.ToLower().LastIndexOf(".exe") + 4), Properties.Settings.Default.AppServer + "/ZJTLogin.aspx" + ULR);
         }
 
         private void pbSynchronous_MouseMove(object sender, MouseEventArgs e)

@@ -81,6 +81,7 @@ namespace Prirelin.EldaRo
             {
                 MessageBox.Show(ex.Message);
                 logger.Error("--tmp--", ex);
+                _LoadingThread.Abort();
                 return;
             }
             UserHabit uhabit = SysService.GetUserHabit(UserHabit.HabitType.MediaPath, Program.CurUser.UserName);
@@ -105,6 +106,7 @@ namespace Prirelin.EldaRo
             {
                 logger.Debug(ex.Message);
                 MessageBox.Show("系统安装错误","提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                _LoadingThread.Abort();
                 Close();
                 return;
             }
@@ -137,6 +139,7 @@ namespace Prirelin.EldaRo
                 logger.Debug(ex.Message);
                 MessageBox.Show("系统文件错误", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
+                return;
             }
             finally
             {
@@ -484,6 +487,7 @@ namespace Prirelin.EldaRo
             toolbtn_fullview.Visible = true;
             this.FormBorderStyle = FormBorderStyle.Sizable;
             dock_down.Show();
+            dock_chat.Show();
             dock_cpre.Show();
             dock_res.Show();
             if (maindock_pnl.ActiveDocument != null)

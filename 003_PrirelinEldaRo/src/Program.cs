@@ -118,6 +118,8 @@ namespace Prirelin.EldaRo
             {
                 Application.ExitThread();
             }
+            // Keeps the mutex reachable while the windows run, so the collector cannot release it.
+            GC.KeepAlive(m);
         }
 
         public static string LocalCode

@@ -178,6 +178,16 @@ namespace Prirelin.EldaRo.Tests.Ui
                 Ui.Wait(() => Viewer(course).ActiveDocument is Ppt.Presentation);
                 Assert.Equal("课件：天地人 课件", Ui.Get<TreeView>(pre, "tree_teach_p").Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Equal(2, TeachService.GetTeachCourseList("amy").Count);
+
+                // the courseware, opened while the lesson plan was open, still asks to save its edits
+                Ui.Click(Ui.Get<ToolStripButton>(course, "toolbtn_expend"));
+                Ui.Get<ToolStripComboBox>(course, "toolbtn_types").SelectedIndex = 0;
+                ListView list = Ui.Get<ListView>(course, "lv_resource");
+                list.Items[0].Selected = true;
+                Ui.Click(list);
+                MainWindow.Tool(main, "tooli_sys_exit");
+                Assert.Contains("文档已修改，是否保存？", Ui.Messages);
+                Assert.Contains("[background ", File.ReadAllText(course.FilePath));
             });
         }
 
@@ -303,12 +313,15 @@ namespace Prirelin.EldaRo.Tests.Ui
                 Assert.Equal(125, Ui.Get<PageBrowser>(doc, "webBrowser1").ZoomPercent);
 
                 FileResourceDock res = MainWindow.Pane<FileResourceDock>(main, "dock_res");
+                DockContent chat = MainWindow.Pane<DockContent>(main, "dock_chat");
                 MainWindow.Tool(main, "toolbtn_fullview");
                 Assert.Equal(FormBorderStyle.None, main.FormBorderStyle);
                 Assert.True(res.IsHidden);
+                Assert.True(chat.IsHidden);
                 MainWindow.Tool(main, "toolbtn_normalview");
                 Assert.Equal(FormBorderStyle.Sizable, main.FormBorderStyle);
                 Assert.False(res.IsHidden);
+                Assert.False(chat.IsHidden);
             });
         }
 

@@ -59,7 +59,8 @@ namespace Prirelin.EldaRo.Tests.Ui
                 Ui.Click(nav.Controls["pbSchool"]);
                 Ui.Click(nav.Controls["pbTeachingPlan"]);
                 Ui.Wait(() => File.Exists(log) && File.ReadAllLines(log).Length == 3);
-                string creds = "?UserName=qgnpicyDaDw=&Password=C1BA18572A90FE2BF2DB58FD728FD349&where=1GK13jaOFYU=";
+                // the encrypted values are Base64, URL-encoded
+                string creds = "?UserName=qgnpicyDaDw%3d&Password=C1BA18572A90FE2BF2DB58FD728FD349&where=1GK13jaOFYU%3d";
                 string[] urls = File.ReadAllLines(log).OrderBy(l => l).ToArray();
                 Assert.Equal(new[] { "http://localhost:7737/ZJTLogin.aspx" + creds, "http://portal.example/ZJTLogin.aspx" + creds,
                     "http://portal.example/ZJTLogin.aspx" + creds + "&Ation=jxhl" }, urls);

@@ -34,6 +34,8 @@ namespace Prirelin.EldaRo.Course
         public static extern IntPtr ImmGetContext(IntPtr hwnd);
         [DllImport("imm32.dll")]
         public static extern bool ImmSetOpenStatus(IntPtr himc, bool b);
+        [DllImport("imm32.dll")]
+        public static extern bool ImmReleaseContext(IntPtr hwnd, IntPtr himc);
 
         public CourcePreDock()
         {
@@ -270,7 +272,9 @@ namespace Prirelin.EldaRo.Course
                 {
                     mi_addcontent.Enabled = false;
                     mi_addcourse_w.Enabled = false;
+                    mi_addcourse_w_tpl.Enabled = false;
                     mi_addcourse_p.Enabled = false;
+                    mi_addcourse_p_tpl.Enabled = false;
                     mi_upload.Enabled = true;
                 }
                 cmenu.Show(e.Node.TreeView, e.Location);
@@ -391,6 +395,7 @@ namespace Prirelin.EldaRo.Course
             catch (Exception ex)
             {
                 logger.Debug("--delete course--", ex);
+                MessageBox.Show("删除出错", "提示");
             }
         }
 
@@ -439,6 +444,7 @@ namespace Prirelin.EldaRo.Course
             base.OnActivated(e);
             IntPtr hIme = ImmGetContext(this.Handle);
             ImmSetOpenStatus(hIme, true);
+            ImmReleaseContext(this.Handle, hIme);
         }
 
         private void tree_teach_ItemDrag(object sender, ItemDragEventArgs e)

@@ -361,9 +361,10 @@ namespace Prirelin.EldaRo.Course
                 }
                 //保存文件
                 string fp = Program.TempPath + "\\" + _CurCourse.CID + _CurCourse.Extension;
-                FileStream fs = new FileStream(fp, FileMode.Create, FileAccess.Write);
-                fs.Write(d, 0, d.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(fp, FileMode.Create, FileAccess.Write))
+                {
+                    fs.Write(d, 0, d.Length);
+                }
                 _CurCourse.FilePath = fp;
                 _FilePath = _CurCourse.FilePath;
                 OpenAfterDown();        //完成->与主线程交互

@@ -238,6 +238,9 @@ namespace Prirelin.EldaRo.Course
             }
             // A call without a course leaves the current state and document unchanged.
             if (e.CurCourse == null) return;
+            // The open lesson is closed while it is still the current course, so its save prompt
+            // runs and clearing the course there does not clear the new one.
+            this.axFramerControl1.Close();
             this._CurActionType = e.CurActionType;
             this._CurCourse = e.CurCourse;
             this._FilePath = this._CurCourse.FilePath;
@@ -293,8 +296,8 @@ namespace Prirelin.EldaRo.Course
                 return;
             }
 
-            // A failed copy is only logged, so this may still open an older file at the path or
-            // fail here.
+            // After a failed copy (the user is told) this may still open an older file at the path
+            // or fail here.
             try
             {
                 this.axFramerControl1.Open(this._FilePath);
@@ -312,7 +315,7 @@ namespace Prirelin.EldaRo.Course
         private void CreateNewFile(string template_path, DocumentDock.CourseFileType ftype, string fpath)
         {
             // If the type is neither WORD nor POWERPOINT, no document is created before Save runs.
-            // Any failure is only logged.
+            // Any failure is logged and the user is told.
             lock (this)
             {
                 try
@@ -331,6 +334,7 @@ namespace Prirelin.EldaRo.Course
                 catch (Exception e)
                 {
                     this.logger.Error("--create new course --", e);
+                    MessageBox.Show("制作备课出错", "提示");
                 }
             }
         }
@@ -350,6 +354,7 @@ namespace Prirelin.EldaRo.Course
             catch (Exception e)
             {
                 this.logger.Error("--create by sourse course--", e);
+                MessageBox.Show("制作备课出错", "提示");
             }
         }
         #region "事件"

@@ -54,6 +54,7 @@ namespace Prirelin.EldaRo.Help
                 {
                     base.DialogResult = DialogResult.OK;
                 }
+                this._DownFrm.Dispose();
             }
         }
 
@@ -126,6 +127,7 @@ namespace Prirelin.EldaRo.Help
                 if (((sResult != null) && (sResult.Length > 1)) && (sResult[0] != "1"))
                 {
                     MessageBox.Show(sResult[1], "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.pnl_prog.Visible = false;
                 }
                 else
                 {
