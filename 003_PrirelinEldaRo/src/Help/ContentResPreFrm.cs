@@ -14,9 +14,9 @@ namespace Prirelin.EldaRo.Help
     /// </summary>
     public class ContentResPreFrm : BaseDialogForm
     {
-        private IList<Prirelin.EldaRo.DBService.Books> _blist = null;
+        private IList<Books> _blist = null;
         private DownloadBookFrm _DownFrm = null;
-        private List<Prirelin.EldaRo.DBService.Books> _remote_blist = null;
+        private List<Books> _remote_blist = null;
         private Button btn_down;
         private ComboBox cbo_ce;
         private ListBox cbo_bookpub;
@@ -32,7 +32,7 @@ namespace Prirelin.EldaRo.Help
         /// <summary>
         /// blist must hold at least one book, because CheckBookPre reads element 0.
         /// </summary>
-        public ContentResPreFrm(IList<Prirelin.EldaRo.DBService.Books> blist)
+        public ContentResPreFrm(IList<Books> blist)
         {
             this.InitializeComponent();
             this._blist = blist;
@@ -46,13 +46,13 @@ namespace Prirelin.EldaRo.Help
             }
             else
             {
-                Prirelin.EldaRo.DBService.Books books = (Prirelin.EldaRo.DBService.Books) this.cbo_bookpub.SelectedItem;
+                Books books = (Books)this.cbo_bookpub.SelectedItem;
                 this._DownFrm = new DownloadBookFrm(books);
                 // Only an OK from the download dialog closes this one. A cancel leaves it open so
                 // another edition can be picked.
                 if (this._DownFrm.ShowDialog() == DialogResult.OK)
                 {
-                    base.DialogResult = DialogResult.OK;
+                    this.DialogResult = DialogResult.OK;
                 }
                 this._DownFrm.Dispose();
             }
@@ -63,7 +63,7 @@ namespace Prirelin.EldaRo.Help
             this.lbl_bname.Text = "";
             if (this.cbo_bookpub.SelectedItem != null)
             {
-                Prirelin.EldaRo.DBService.Books books = (Prirelin.EldaRo.DBService.Books) this.cbo_bookpub.SelectedItem;
+                Books books = (Books)this.cbo_bookpub.SelectedItem;
                 this.lbl_bname.Text = books.VName + this.txt_bookpre.Text + this.cbo_ce.Text;
             }
         }
@@ -72,7 +72,7 @@ namespace Prirelin.EldaRo.Help
         {
             // _remote_blist is assigned before cbo_ce gets its data source, so this filter never
             // runs on a null list.
-            List<Prirelin.EldaRo.DBService.Books> dataSource = this._remote_blist.FindAll(b => (b.BookVersion == this.cbo_ce.Text));
+            List<Books> dataSource = this._remote_blist.FindAll(b => b.BookVersion == this.cbo_ce.Text);
             this.cbo_bookpub.DisplayMember = "VName";
             this.cbo_bookpub.ValueMember = "BookID";
             this.cbo_bookpub.DataSource = dataSource;
@@ -81,13 +81,13 @@ namespace Prirelin.EldaRo.Help
         private void CheckBookPre()
         {
             this.pnl_prog.Visible = true;
-            Prirelin.EldaRo.DBService.Books books = this._blist[0];
+            Books books = this._blist[0];
             this.txt_bookpre.Text = books.GradeName + books.SubjectName + books.BookVersion;
             string[] bookTypes = new string[] { books.GradeID.ToString(), books.SubjectID.ToString(), books.BookVersion };
             // A null or empty result counts as a network error. The panel is hidden and both lists
             // stay unbound.
             this._remote_blist = TeachService.GetBooksFromNet(Program.CurUser.UserName, Program.CurUser.UserPwd, Program.LocalCode, Program.CurUser.SN, bookTypes);
-            if ((this._remote_blist == null) || (this._remote_blist.Count == 0))
+            if (this._remote_blist == null || this._remote_blist.Count == 0)
             {
                 MessageBox.Show("网络错误，请稍后再试", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.pnl_prog.Visible = false;
@@ -99,17 +99,13 @@ namespace Prirelin.EldaRo.Help
                 // first-seen order. Remote editions A, B, A give A, B.
                 if (string.IsNullOrEmpty(books.BookVersion))
                 {
-                    using (List<Prirelin.EldaRo.DBService.Books>.Enumerator enumerator = this._remote_blist.GetEnumerator())
+                    foreach (Books bb in this._remote_blist)
                     {
-                        while (enumerator.MoveNext())
+                        if (dataSource.Exists(val => val == bb.BookVersion))
                         {
-                            Prirelin.EldaRo.DBService.Books bb = enumerator.Current;
-                            if (dataSource.Exists(val => (val == bb.BookVersion)))
-                            {
-                                continue;
-                            }
-                            dataSource.Add(bb.BookVersion);
+                            continue;
                         }
+                        dataSource.Add(bb.BookVersion);
                     }
                 }
                 else
@@ -121,10 +117,10 @@ namespace Prirelin.EldaRo.Help
                 // cbo_ce_SelectedIndexChanged.
                 this.cbo_ce.SelectedIndex = 0;
                 string[] sResult = null;
-                IList<Prirelin.EldaRo.DBService.Books> blist = Prirelin.EldaRo.DBService.SysService.GetSysBaseData(Program.LocalCode, Program.CurUser.SN, Program.CurUser.UserName, Program.CurUser.UserPwd, Program.TempPath, out sResult);
+                SysService.GetSysBaseData(Program.LocalCode, Program.CurUser.SN, Program.CurUser.UserName, Program.CurUser.UserPwd, Program.TempPath, out sResult);
                 // Failure needs at least two entries and a first entry other than "1". A null or
                 // shorter result takes the success path.
-                if (((sResult != null) && (sResult.Length > 1)) && (sResult[0] != "1"))
+                if (sResult != null && sResult.Length > 1 && sResult[0] != "1")
                 {
                     MessageBox.Show(sResult[1], "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.pnl_prog.Visible = false;
@@ -166,95 +162,95 @@ namespace Prirelin.EldaRo.Help
             this.label2 = new Label();
             this.progressBar1 = new ProgressBar();
             this.pnl_prog.SuspendLayout();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.txt_bookpre.BackColor = Color.White;
-            this.txt_bookpre.Font = new Font("宋体", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.txt_bookpre.Font = new Font("宋体", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.txt_bookpre.ForeColor = Color.Green;
-            this.txt_bookpre.Location = new Point(0x1c, 0x1b);
+            this.txt_bookpre.Location = new Point(28, 27);
             this.txt_bookpre.Name = "txt_bookpre";
             this.txt_bookpre.ReadOnly = true;
-            this.txt_bookpre.Size = new Size(0x115, 0x1d);
+            this.txt_bookpre.Size = new Size(277, 29);
             this.txt_bookpre.TabIndex = 0;
             this.label5.AutoSize = true;
-            this.label5.Location = new Point(0x1a, 6);
+            this.label5.Location = new Point(26, 6);
             this.label5.Name = "label5";
-            this.label5.Size = new Size(0x7d, 12);
+            this.label5.Size = new Size(125, 12);
             this.label5.TabIndex = 1;
             this.label5.Text = "为您订制的教学资源：";
-            this.btn_down.Font = new Font("宋体", 18f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.btn_down.Font = new Font("宋体", 18f, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.btn_down.ForeColor = Color.Green;
-            this.btn_down.Location = new Point(0x10c, 0x117);
+            this.btn_down.Location = new Point(268, 279);
             this.btn_down.Name = "btn_down";
-            this.btn_down.Size = new Size(0x97, 0x3b);
+            this.btn_down.Size = new Size(151, 59);
             this.btn_down.TabIndex = 12;
             this.btn_down.Text = "下  载";
             this.btn_down.UseVisualStyleBackColor = true;
             this.btn_down.Click += new EventHandler(this.btn_bookpre_down_Click);
-            this.cbo_bookpub.Font = new Font("宋体", 14.25f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            this.cbo_bookpub.Font = new Font("宋体", 14.25f, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.cbo_bookpub.FormattingEnabled = true;
-            this.cbo_bookpub.ItemHeight = 0x13;
-            this.cbo_bookpub.Location = new Point(0x1c, 0x57);
+            this.cbo_bookpub.ItemHeight = 19;
+            this.cbo_bookpub.Location = new Point(28, 87);
             this.cbo_bookpub.Name = "cbo_bookpub";
-            this.cbo_bookpub.Size = new Size(0xa8, 0xfb);
+            this.cbo_bookpub.Size = new Size(168, 251);
             this.cbo_bookpub.TabIndex = 13;
             this.cbo_bookpub.SelectedIndexChanged += new EventHandler(this.cbo_bookpub_SelectedIndexChanged);
             this.label1.AutoSize = true;
-            this.label1.Location = new Point(0x1a, 0x43);
+            this.label1.Location = new Point(26, 67);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x7d, 12);
+            this.label1.Size = new Size(125, 12);
             this.label1.TabIndex = 1;
             this.label1.Text = "请选择您的教材版本：";
-            this.lbl_bname.Font = new Font("宋体", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
-            this.lbl_bname.Location = new Point(0xce, 0x81);
+            this.lbl_bname.Font = new Font("宋体", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 134);
+            this.lbl_bname.Location = new Point(206, 129);
             this.lbl_bname.Name = "lbl_bname";
-            this.lbl_bname.Size = new Size(0x11a, 92);
+            this.lbl_bname.Size = new Size(282, 92);
             this.lbl_bname.TabIndex = 1;
             this.cbo_ce.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbo_ce.Font = new Font("宋体", 14.25f, FontStyle.Bold);
             this.cbo_ce.FormattingEnabled = true;
-            this.cbo_ce.Location = new Point(0x139, 0x1b);
+            this.cbo_ce.Location = new Point(313, 27);
             this.cbo_ce.Name = "cbo_ce";
-            this.cbo_ce.Size = new Size(0xaf, 0x1b);
+            this.cbo_ce.Size = new Size(175, 27);
             this.cbo_ce.TabIndex = 2;
             this.cbo_ce.SelectedIndexChanged += new EventHandler(this.cbo_ce_SelectedIndexChanged);
             this.pnl_prog.BackColor = SystemColors.Window;
             this.pnl_prog.Controls.Add(this.label2);
             this.pnl_prog.Controls.Add(this.progressBar1);
-            this.pnl_prog.Location = new Point(0x1c, 6);
+            this.pnl_prog.Location = new Point(28, 6);
             this.pnl_prog.Name = "pnl_prog";
-            this.pnl_prog.Size = new Size(0x1dd, 0x161);
+            this.pnl_prog.Size = new Size(477, 353);
             this.pnl_prog.TabIndex = 15;
             this.pnl_prog.Visible = false;
             this.label2.AutoSize = true;
-            this.label2.Location = new Point(0x90, 0x70);
+            this.label2.Location = new Point(144, 112);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x65, 12);
+            this.label2.Size = new Size(101, 12);
             this.label2.TabIndex = 1;
             this.label2.Text = "正在装载数据……";
-            this.progressBar1.Location = new Point(0x57, 0x8a);
+            this.progressBar1.Location = new Point(87, 138);
             this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new Size(0x110, 0x18);
+            this.progressBar1.Size = new Size(272, 24);
             this.progressBar1.TabIndex = 0;
-            this.progressBar1.Value = 0x21;
-            base.AutoScaleDimensions = new SizeF(6f, 12f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(540, 0x17e);
-            base.Controls.Add(this.pnl_prog);
-            base.Controls.Add(this.txt_bookpre);
-            base.Controls.Add(this.cbo_bookpub);
-            base.Controls.Add(this.label1);
-            base.Controls.Add(this.lbl_bname);
-            base.Controls.Add(this.label5);
-            base.Controls.Add(this.cbo_ce);
-            base.Controls.Add(this.btn_down);
-            base.Name = "ContentResPreFrm";
-            base.StartPosition = FormStartPosition.CenterScreen;
+            this.progressBar1.Value = 33;
+            this.AutoScaleDimensions = new SizeF(6f, 12f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(540, 382);
+            this.Controls.Add(this.pnl_prog);
+            this.Controls.Add(this.txt_bookpre);
+            this.Controls.Add(this.cbo_bookpub);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lbl_bname);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.cbo_ce);
+            this.Controls.Add(this.btn_down);
+            this.Name = "ContentResPreFrm";
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "订制教学资源下载";
-            base.Shown += new EventHandler(this.ContentResPreFrm_Shown);
+            this.Shown += new EventHandler(this.ContentResPreFrm_Shown);
             this.pnl_prog.ResumeLayout(false);
             this.pnl_prog.PerformLayout();
-            base.ResumeLayout(false);
-            base.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

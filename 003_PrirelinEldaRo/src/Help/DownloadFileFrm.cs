@@ -29,7 +29,7 @@ namespace Prirelin.EldaRo.Help
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
 
         private void btn_down_Click(object sender, EventArgs e)
@@ -53,9 +53,9 @@ namespace Prirelin.EldaRo.Help
                 };
                 // Saved before Program.MediaPath changes and before DialogResult is set. If this
                 // call throws, the old path stays and the dialog stays open.
-                Prirelin.EldaRo.DBService.SysService.AddUserHabit(info);
+                SysService.AddUserHabit(info);
                 Program.MediaPath = info.HValue;
-                base.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.OK;
             }
         }
 
@@ -91,71 +91,71 @@ namespace Prirelin.EldaRo.Help
             this.label2 = new Label();
             this.btn_down = new Button();
             this.btn_cancel = new Button();
-            base.SuspendLayout();
-            this.btn_path.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            this.btn_path.Location = new Point(30, 0x3a);
+            this.SuspendLayout();
+            this.btn_path.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.btn_path.Location = new Point(30, 58);
             this.btn_path.Name = "btn_path";
-            this.btn_path.Size = new Size(0x4b, 0x17);
+            this.btn_path.Size = new Size(75, 23);
             this.btn_path.TabIndex = 0;
             this.btn_path.Text = "修改目录";
             this.btn_path.UseVisualStyleBackColor = true;
             this.btn_path.Click += new EventHandler(this.btn_path_Click);
             this.label1.AutoSize = true;
-            this.label1.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            this.label1.Location = new Point(0x1b, 9);
+            this.label1.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.label1.Location = new Point(27, 9);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x69, 14);
+            this.label1.Size = new Size(105, 14);
             this.label1.TabIndex = 1;
             this.label1.Text = "文件保存目录：";
-            this.txt_path.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            this.txt_path.Location = new Point(30, 0x1d);
+            this.txt_path.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.txt_path.Location = new Point(30, 29);
             this.txt_path.Name = "txt_path";
             this.txt_path.ReadOnly = true;
-            this.txt_path.Size = new Size(0x221, 0x17);
+            this.txt_path.Size = new Size(545, 23);
             this.txt_path.TabIndex = 2;
             this.label2.AutoSize = true;
-            this.label2.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            this.label2.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.label2.ForeColor = Color.Red;
-            this.label2.Location = new Point(0x7d, 0x3e);
+            this.label2.Location = new Point(125, 62);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x77, 14);
+            this.label2.Size = new Size(119, 14);
             this.label2.TabIndex = 1;
             this.label2.Text = "注：请慎重修改！";
-            this.btn_down.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            this.btn_down.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.btn_down.Location = new Point(130, 140);
             this.btn_down.Name = "btn_down";
-            this.btn_down.Size = new Size(0x54, 0x2d);
+            this.btn_down.Size = new Size(84, 45);
             this.btn_down.TabIndex = 0;
             this.btn_down.Text = "开始下载";
             this.btn_down.UseVisualStyleBackColor = true;
             this.btn_down.Click += new EventHandler(this.btn_down_Click);
-            this.btn_cancel.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            this.btn_cancel.Location = new Point(0x183, 140);
+            this.btn_cancel.Font = new Font("宋体", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.btn_cancel.Location = new Point(387, 140);
             this.btn_cancel.Name = "btn_cancel";
-            this.btn_cancel.Size = new Size(0x54, 0x2d);
+            this.btn_cancel.Size = new Size(84, 45);
             this.btn_cancel.TabIndex = 0;
             this.btn_cancel.Text = "取  消";
             this.btn_cancel.UseVisualStyleBackColor = true;
             this.btn_cancel.Click += new EventHandler(this.btn_cancel_Click);
-            base.AutoScaleDimensions = new SizeF(6f, 12f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x251, 0xd6);
-            base.Controls.Add(this.txt_path);
-            base.Controls.Add(this.label2);
-            base.Controls.Add(this.label1);
-            base.Controls.Add(this.btn_cancel);
-            base.Controls.Add(this.btn_down);
-            base.Controls.Add(this.btn_path);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "DownloadFileFrm";
-            base.ShowInTaskbar = false;
-            base.StartPosition = FormStartPosition.CenterParent;
+            this.AutoScaleDimensions = new SizeF(6f, 12f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(593, 214);
+            this.Controls.Add(this.txt_path);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.btn_cancel);
+            this.Controls.Add(this.btn_down);
+            this.Controls.Add(this.btn_path);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DownloadFileFrm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "下载窗口";
-            base.Load += new EventHandler(this.DownloadFileFrm_Load);
-            base.ResumeLayout(false);
-            base.PerformLayout();
+            this.Load += new EventHandler(this.DownloadFileFrm_Load);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
