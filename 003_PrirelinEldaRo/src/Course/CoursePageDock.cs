@@ -504,12 +504,12 @@ namespace Prirelin.EldaRo.Course
                     }
                     else if (this.toolbtn_types.SelectedIndex == 1)
                     {
-                        object linkToFile = (object)false;
-                        object saveWithDocument = (object)true;
-                        object left = (object)0;
-                        object top = (object)0;
-                        object width = (object)100;
-                        object height = (object)100;
+                        object linkToFile = false;
+                        object saveWithDocument = true;
+                        object left = 0;
+                        object top = 0;
+                        object width = 100;
+                        object height = 100;
                         object anchor = Type.Missing;
                         // The picture is embedded rather than linked. It is placed at the top-left
                         // and sized 100 by 100 points.
@@ -519,16 +519,16 @@ namespace Prirelin.EldaRo.Course
                     else if (this.toolbtn_types.SelectedIndex == 2)
                     {
                         object classType = Type.Missing;
-                        object filename = res_path.ToString();
-                        object linkToFile = (object)false;
+                        object filename = res_path;
+                        object linkToFile = false;
                         object displayAsIcon = Type.Missing;
                         object iconFileName = Type.Missing;
                         object iconIndex = Type.Missing;
                         object iconLabel = Type.Missing;
-                        object left = (object)0;
-                        object top = (object)0;
-                        object width = (object)100;
-                        object height = (object)100;
+                        object left = 0;
+                        object top = 0;
+                        object width = 100;
+                        object height = 100;
                         object anchor = Type.Missing;
                         doc.Shapes.AddOLEObject(ref classType, ref filename, ref linkToFile,
                             ref displayAsIcon, ref iconFileName, ref iconIndex, ref iconLabel, ref left, ref top,
