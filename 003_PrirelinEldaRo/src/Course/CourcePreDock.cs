@@ -74,21 +74,21 @@ namespace Prirelin.EldaRo.Course
                 tn.Name = courseKey;
 
                 // Word extensions go to the first tab and PowerPoint extensions to the second. Any
-                // other extension also lands in the first tab, with image 7.
+                // other extension also lands in the first tab, with the FILE_OTHER image.
                 switch (curCourse.Extension.ToLower())
                 {
                     case ".doc":
                     case ".docx":
-                        tn.ImageIndex = 4;
+                        tn.ImageIndex = (int)CourseIcon.FILE_WORD;
                         tree_teach.Nodes.Add(tn);
                         break;
                     case ".ppt":
                     case ".pptx":
-                        tn.ImageIndex = 5;
+                        tn.ImageIndex = (int)CourseIcon.FILE_PPT;
                         tree_teach_p.Nodes.Add(tn);
                         break;
                     default:
-                        tn.ImageIndex = 7;
+                        tn.ImageIndex = (int)CourseIcon.FILE_OTHER;
                         tree_teach.Nodes.Add(tn);
                         break;
                 }
@@ -204,11 +204,11 @@ namespace Prirelin.EldaRo.Course
             // image is kept equal so selection does not change the icon.
             if (e.Node.Tag is Teaching)
             {
-                e.Node.ImageIndex = 1;
+                e.Node.ImageIndex = (int)CourseIcon.BOOK_EXP;
             }
             else if (e.Node.Tag is TeachContent)
             {
-                e.Node.ImageIndex = 3;
+                e.Node.ImageIndex = (int)CourseIcon.CON_EXP;
             }
             e.Node.SelectedImageIndex = e.Node.ImageIndex;
         }
@@ -220,11 +220,11 @@ namespace Prirelin.EldaRo.Course
         {
             if (e.Node.Tag is Teaching)
             {
-                e.Node.ImageIndex = 0;
+                e.Node.ImageIndex = (int)CourseIcon.BOOK_COLL;
             }
             else if (e.Node.Tag is TeachContent)
             {
-                e.Node.ImageIndex = 2;
+                e.Node.ImageIndex = (int)CourseIcon.CON_COLL;
             }
             e.Node.SelectedImageIndex = e.Node.ImageIndex;
         }
