@@ -27,19 +27,19 @@ namespace Prirelin.EldaRo
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            Point point3;
+            Point location;
             base.OnMouseMove(e);
             if (e.Button == MouseButtons.Left)
             {
                 // Screen coordinates are used because client coordinates shift as the form moves.
                 // Example: pressed at (500,300) with the form at (100,100), the mouse now at
                 // (520,310) moves the form to (120,110).
-                point3 = base.PointToScreen(e.Location);
-                point3.X -= this.m_MousePoint.X;
-                point3.Y -= this.m_MousePoint.Y;
-                point3.X += this.m_LastPoint.X;
-                point3.Y += this.m_LastPoint.Y;
-                base.Location = point3;
+                location = base.PointToScreen(e.Location);
+                location.X -= this.m_MousePoint.X;
+                location.Y -= this.m_MousePoint.Y;
+                location.X += this.m_LastPoint.X;
+                location.Y += this.m_LastPoint.Y;
+                base.Location = location;
 
             }
         }

@@ -1,8 +1,3 @@
-#region
-
-
-#endregion
-
 namespace Prirelin.EldaRo.Help
 {
     /// <summary>
