@@ -123,13 +123,12 @@ namespace Prirelin.EldaRo.Help
                 if (sResult != null && sResult.Length > 1 && sResult[0] != "1")
                 {
                     MessageBox.Show(sResult[1], "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    this.pnl_prog.Visible = false;
                 }
                 else
                 {
                     Program.LoginUser(UserService.GetUserInfo(Program.CurUser.UserName));
-                    this.pnl_prog.Visible = false;
                 }
+                this.pnl_prog.Visible = false;
             }
         }
 
